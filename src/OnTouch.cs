@@ -153,15 +153,14 @@ public class OnTouch : MonoBehaviour {
 	#region CheckForKillMove
 	/// <summary>
 	/// Jumps: from 0 over 1 to 4 or over 3 to 6; 1 over 2 to 3; 3 over 2 to 1; 4 over 5 to 6; 6
-	/// over 5 to 4; 7 over 8 to 9; 9 over 8 to 7. From 0 the first open jump wins. Points 2, 5 and
-	/// 8 have no jump.
+	/// over 5 to 4; 7 over 8 to 9; 9 over 8 to 7. Points 2, 5 and 8 have no jump.
 	/// </summary>
 	public void CheckForKillMove(Vector3 pos, int mapPos) {
 		int ogPos = currentPosition;
 		
 		if (ogPos == 0) {
 			// if pos[1] bakri is there, and destination pos[4] is empty then can kill
-			if (!GM.mapPositions[1].GetComponent<Map>().positionAvailable && GM.mapPositions[4].GetComponent<Map>().positionAvailable) {
+			if (mapPos == 4 && !GM.mapPositions[1].GetComponent<Map>().positionAvailable && GM.mapPositions[4].GetComponent<Map>().positionAvailable) {
 				HideRing();
 
 				GM.mapPositions[currentPosition].GetComponent<Map>().positionAvailable = true; // set pos[0] as available
@@ -190,7 +189,7 @@ public class OnTouch : MonoBehaviour {
 			}
 
 			// if pos[3] bakri is there, and destination pos[6] is empty then can kill
-			else if (!GM.mapPositions[3].GetComponent<Map>().positionAvailable && GM.mapPositions[6].GetComponent<Map>().positionAvailable) {
+			else if (mapPos == 6 && !GM.mapPositions[3].GetComponent<Map>().positionAvailable && GM.mapPositions[6].GetComponent<Map>().positionAvailable) {
 				HideRing();
 
 				GM.mapPositions[currentPosition].GetComponent<Map>().positionAvailable = true; // set pos[0] as available
@@ -216,7 +215,7 @@ public class OnTouch : MonoBehaviour {
 		}
 
 		else if (ogPos == 1) {
-			if (!GM.mapPositions[2].GetComponent<Map>().positionAvailable && GM.mapPositions[3].GetComponent<Map>().positionAvailable) {
+			if (mapPos == 3 && !GM.mapPositions[2].GetComponent<Map>().positionAvailable && GM.mapPositions[3].GetComponent<Map>().positionAvailable) {
 				HideRing();
 
 				GM.mapPositions[currentPosition].GetComponent<Map>().positionAvailable = true;
@@ -242,7 +241,7 @@ public class OnTouch : MonoBehaviour {
 		}
 
 		else if (ogPos == 3) {
-			if (!GM.mapPositions[2].GetComponent<Map>().positionAvailable && GM.mapPositions[1].GetComponent<Map>().positionAvailable) {
+			if (mapPos == 1 && !GM.mapPositions[2].GetComponent<Map>().positionAvailable && GM.mapPositions[1].GetComponent<Map>().positionAvailable) {
 				HideRing();
 
 				GM.mapPositions[currentPosition].GetComponent<Map>().positionAvailable = true;
@@ -268,7 +267,7 @@ public class OnTouch : MonoBehaviour {
 		}
 
 		else if (ogPos == 4) {
-			if (!GM.mapPositions[5].GetComponent<Map>().positionAvailable && GM.mapPositions[6].GetComponent<Map>().positionAvailable) {
+			if (mapPos == 6 && !GM.mapPositions[5].GetComponent<Map>().positionAvailable && GM.mapPositions[6].GetComponent<Map>().positionAvailable) {
 				HideRing();
 
 				GM.mapPositions[currentPosition].GetComponent<Map>().positionAvailable = true;
@@ -294,7 +293,7 @@ public class OnTouch : MonoBehaviour {
 		}
 
 		else if (ogPos == 6) {
-			if (!GM.mapPositions[5].GetComponent<Map>().positionAvailable && GM.mapPositions[4].GetComponent<Map>().positionAvailable) {
+			if (mapPos == 4 && !GM.mapPositions[5].GetComponent<Map>().positionAvailable && GM.mapPositions[4].GetComponent<Map>().positionAvailable) {
 				HideRing();
 
 				GM.mapPositions[currentPosition].GetComponent<Map>().positionAvailable = true;
@@ -320,7 +319,7 @@ public class OnTouch : MonoBehaviour {
 		}
 
 		else if (ogPos == 7) {
-			if (!GM.mapPositions[8].GetComponent<Map>().positionAvailable && GM.mapPositions[9].GetComponent<Map>().positionAvailable) {
+			if (mapPos == 9 && !GM.mapPositions[8].GetComponent<Map>().positionAvailable && GM.mapPositions[9].GetComponent<Map>().positionAvailable) {
 				HideRing();
 
 				GM.mapPositions[currentPosition].GetComponent<Map>().positionAvailable = true;
@@ -346,7 +345,7 @@ public class OnTouch : MonoBehaviour {
 		}
 
 		else if (ogPos == 9) {
-			if (!GM.mapPositions[8].GetComponent<Map>().positionAvailable && GM.mapPositions[7].GetComponent<Map>().positionAvailable) {
+			if (mapPos == 7 && !GM.mapPositions[8].GetComponent<Map>().positionAvailable && GM.mapPositions[7].GetComponent<Map>().positionAvailable) {
 				HideRing();
 
 				GM.mapPositions[currentPosition].GetComponent<Map>().positionAvailable = true;

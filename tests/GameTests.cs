@@ -167,6 +167,18 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void TwoPlayerTigerJumpsOnlyOntoTheTappedLandingPoint() {
+		Play("MultiPlayer");
+		Moves("7 4", "0 2", "4 1", "2 0", "9 6", "0 2", "6 3", "2 0", "8 7");
+		const string bothJumpsOpen = "0 Baagh, 1 Bakri, 2 free, 3 Bakri, 4 free, 5 free, 6 free, 7 Bakri, 8 free, 9 free";
+		Assert.Equal(bothJumpsOpen, Points());
+		Do("click 0", "click 5", "click 9");
+		Assert.Equal(bothJumpsOpen, Points());
+		Do("click 6");
+		Assert.Equal("0 free, 1 Bakri, 2 free, 3 free, 4 free, 5 free, 6 Baagh, 7 Bakri, 8 free, 9 free", Points());
+	}
+
+	[Fact]
 	public void SinglePlayerTigerJumpsWhenItCanElseSteps() {
 		Random.InitState(5);
 		Play("SinglePlayer");
