@@ -349,7 +349,7 @@ namespace UnityEngine {
 		/// <summary>
 		/// Milliseconds of game time in one frame.
 		/// </summary>
-		public const int frameTime = 20;
+		const int frameTime = 20;
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static int milliseconds, frameCount;
