@@ -35,7 +35,7 @@ public class Map : MonoBehaviour {
 			}
 		}
 		else {
-			if (GM.turn == GameManager.Turn.Bakri) {
+			if (GM.turn == GameManager.Turn.Bakri && positionAvailable) {
 				CheckForAdjacency();
 			} 
 		}	

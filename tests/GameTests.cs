@@ -182,7 +182,10 @@ public class GameTests {
 	public void SinglePlayerTigerJumpsWhenItCanElseSteps() {
 		Random.InitState(5);
 		Play("SinglePlayer");
-		Do("click 7", "click 4", "wait 1.2");
+		// A tap on the goat's occupied neighbour, behind the piece, moves nothing.
+		Do("click 7", "call 8 Map.OnMouseUp");
+		Assert.Equal(NewRound, Points());
+		Do("click 4", "wait 1.2");
 		Assert.Equal("0 free, 1 free, 2 Baagh, 3 free, 4 Bakri, 5 free, 6 free, 7 free, 8 Bakri, 9 Bakri", Points());
 		Assert.Equal("Bakri", GM.turnTxt.text);
 		Do("click 4", "click 1", "wait 1.2", "click 8", "click 5", "wait 1.2");
