@@ -51,6 +51,10 @@ public class GameManager : MonoBehaviour {
 	public int remainingBakri;
 	public float moveAnimTime;
 	public bool baaghTrapped {get;set;}
+	/// <summary>
+	/// True while a goat's move waits for the trap check, so no other goat is selected meanwhile.
+	/// </summary>
+	public bool bakriMoved {get;set;}
 
 	/// <summary>
 	/// Captured goats are removed from this list, so game-over cleanup only destroys pieces still
@@ -109,6 +113,7 @@ public class GameManager : MonoBehaviour {
 		bakriKillCount = 0;
 		remainingBakri = 3;
 		baaghTrapped = false;
+		bakriMoved = false;
 
 		// spawn on trangles
 		GameObject bgh = Instantiate(Baagh_GO, new Vector3(0f, 4.5f, 0f), transform.rotation) as GameObject;

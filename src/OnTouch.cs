@@ -33,6 +33,10 @@ public class OnTouch : MonoBehaviour {
 	/// selected does nothing.
 	/// </summary>
 	void OnMouseUp() {
+		if (GM.bakriMoved) {
+			return;
+		}
+
 		// MultiPlayer
 		if (GM.gameMode == "MultiPlayer") {
 			if ((GM.turn == GameManager.Turn.Bakri && tag == "Bakri") || 
@@ -120,14 +124,16 @@ public class OnTouch : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The turn stays with Bakri for these 0.35 s. If the tiger is trapped, the turn never passes
-	/// and GameOverUI_Co takes over.
+	/// The turn stays with Bakri for these 0.35 s, but no piece can be selected. If the tiger is
+	/// trapped, the turn never passes and GameOverUI_Co takes over.
 	/// </summary>
 	IEnumerator WaitAndCheckBaaghLose() {
+		GM.bakriMoved = true;
 		yield return new WaitForSeconds(.25f);
 		GM.CheckForBaaghLose();
 
 		yield return new WaitForSeconds(.1f);
+		GM.bakriMoved = false;
 		if (GM.gameMode == "MultiPlayer") {
 			if (!GM.baaghTrapped) {
 				GM.ChangeTurn(GameManager.Turn.Baagh);
