@@ -412,8 +412,8 @@ public class OnTouch : MonoBehaviour {
 		// baagh plays here		
 		if (GM.mapPositions[rnd].GetComponent<Map>().positionAvailable) {
 
-			var tmp = GameObject.FindGameObjectWithTag("Baagh").GetComponent<OnTouch>().currentPosition;
-			GM.mapPositions[tmp].GetComponent<Map>().positionAvailable = true;
+			var baaghPos = GameObject.FindGameObjectWithTag("Baagh").GetComponent<OnTouch>().currentPosition;
+			GM.mapPositions[baaghPos].GetComponent<Map>().positionAvailable = true;
 
 			LeanTween.move(GameManager.selectedObject, GM.mapPositions[rnd].transform.position, GM.moveAnimTime).setDelay(0f);
 			GameObject.FindGameObjectWithTag("Baagh").GetComponent<OnTouch>().currentPosition = rnd;
